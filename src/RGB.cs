@@ -60,37 +60,43 @@ namespace rgb
                 }
 
                 float flash = thing is GraphicsModule ? staticOptions.flashIntensity.Value / 100f : staticOptions.flashIntensity.Value / 100f / 2f; //Objects that are not graphics modules change at half the rate.
-                if (colorList[i][0] < 1f && colorList[i][2] >= 1f)
-                {
-                    colorList[i][0] += flash;
-                    colorList[i][1] -= flash;
-                }
-                if (colorList[i][1] < 1f && colorList[i][0] >= 1f)
-                {
-                    colorList[i][1] += flash;
-                    colorList[i][2] -= flash;
-                }
-                if (colorList[i][2] < 1f && colorList[i][1] >= 1f)
-                {
-                    colorList[i][2] += flash;
-                    colorList[i][0] -= flash;
-                }
+                CycleColor(colorList, i, flash);
 
                 if (((FFacetElementNode)spriteArray[i]).element.name.ToLower().Contains("face"))
                 {
                     spriteArray[i].color = new UnityEngine.Color(0.2f, 0.2f, 0.2f); //Faces are always dark grey.
                 }
+            }
+        }
 
-                for (int j = 0; j < colorList[i].Count; j++)
+        //Steps entry i of colorList once round the RGB cycle and keeps each channel between 0 and 1.
+        public static void CycleColor(List<List<float>> colorList, int i, float flash)
+        {
+            if (colorList[i][0] < 1f && colorList[i][2] >= 1f)
+            {
+                colorList[i][0] += flash;
+                colorList[i][1] -= flash;
+            }
+            if (colorList[i][1] < 1f && colorList[i][0] >= 1f)
+            {
+                colorList[i][1] += flash;
+                colorList[i][2] -= flash;
+            }
+            if (colorList[i][2] < 1f && colorList[i][1] >= 1f)
+            {
+                colorList[i][2] += flash;
+                colorList[i][0] -= flash;
+            }
+
+            for (int j = 0; j < colorList[i].Count; j++)
+            {
+                if (colorList[i][j] > 1.0f)
                 {
-                    if (colorList[i][j] > 1.0f)
-                    {
-                        colorList[i][j] = 1f;
-                    }
-                    if (colorList[i][j] < 0f)
-                    {
-                        colorList[i][j] = 0f;
-                    }
+                    colorList[i][j] = 1f;
+                }
+                if (colorList[i][j] < 0f)
+                {
+                    colorList[i][j] = 0f;
                 }
             }
         }
