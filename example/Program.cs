@@ -32,9 +32,10 @@ static class Program
         page.Initialize();
         foreach (UIelement item in page.Tabs[0].items)
         {
-            Console.WriteLine(item is OpSlider opSlider
-                ? $"options page: slider '{opSlider.cfgEntry.key}' = {opSlider.cfgEntry.Value}, range {((ConfigAcceptableRange<int>)opSlider.cfgEntry.info.acceptable).min} to {((ConfigAcceptableRange<int>)opSlider.cfgEntry.info.acceptable).max}"
-                : $"options page: label '{((OpLabel)item).label.text}'");
+            if (item is OpSlider opSlider && opSlider.cfgEntry.info.acceptable is ConfigAcceptableRange<int> range)
+                Console.WriteLine($"options page: slider '{opSlider.cfgEntry.key}' = {opSlider.cfgEntry.Value}, {range.min} to {range.max}");
+            else if (item is OpLabel pageLabel)
+                Console.WriteLine($"options page: label '{pageLabel.label.text}'");
         }
 
         var menu = new Menu.Menu();

@@ -262,9 +262,8 @@ namespace Menu.Remix.MixedUI
 
     public class OpTab
     {
-        public string name;
         public List<UIelement> items = new List<UIelement>();
-        public OpTab(OptionInterface owner, string name = "") { this.name = name; }
+        public OpTab(OptionInterface owner, string name = "") { }
         public void AddItems(params UIelement[] items) => this.items.AddRange(items);
     }
 }
@@ -291,9 +290,8 @@ public class Configurable<T>
 
 public class ConfigurableInfo
 {
-    public string description;
     public ConfigAcceptableBase acceptable;
-    public ConfigurableInfo(string description, ConfigAcceptableBase acceptable = null) { this.description = description; this.acceptable = acceptable; }
+    public ConfigurableInfo(string description, ConfigAcceptableBase acceptable = null) { this.acceptable = acceptable; }
 }
 
 public abstract class ConfigAcceptableBase { }
