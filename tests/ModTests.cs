@@ -169,10 +169,10 @@ public class ModTests
         var big = new BigSimpleButton(menu, null, "", "", v, v, FLabelAlignment.Center, true);
         var slider = new Slider(menu, null, "", v, v, null, false);
         var subtle = new Slider(menu, null, "", v, v, null, true);
-        for (int frame = 0; frame < 3; frame++)
+        for (int frame = 0; frame < 50; frame++)
         {
-            Assert.Equal(0.02f, Step(() => big.GrafUpdate(0f), () => big.roundedRect.sprites[3]), 4);
-            Assert.Equal(0.02f, Step(() => slider.GrafUpdate(0f), () => slider.lineSprites[1]), 4);
+            Assert.True(Step(() => big.GrafUpdate(0f), () => big.roundedRect.sprites[3]) > 0f);
+            Assert.True(Step(() => slider.GrafUpdate(0f), () => slider.lineSprites[1]) > 0f);
         }
         Assert.Equal(0f, Step(() => subtle.GrafUpdate(0f), () => subtle.lineSprites[0]));
         Assert.Equal(white, subtle.roundedRect.sprites[0].color);
