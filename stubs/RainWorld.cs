@@ -103,7 +103,7 @@ namespace Menu
 
         public virtual void GrafUpdate(float timeStacker) { }
 
-        protected static FSprite[] Sprites(int count) => Enumerable.Range(0, count).Select(i => new FSprite("pixel")).ToArray();
+        internal static FSprite[] Sprites(int count) => Enumerable.Range(0, count).Select(i => new FSprite("pixel")).ToArray();
     }
 
     public class RoundedRect : MenuObject
@@ -242,7 +242,7 @@ namespace Menu.Remix.MixedUI
     public class DyeableRect
     {
         public FSprite[] sprites;
-        public DyeableRect(FContainer container, Vector2 pos, Vector2 size, bool filled = true) { Hook.Run(On.Menu.Remix.MixedUI.DyeableRect.ctor, () => sprites = Enumerable.Range(0, 4).Select(i => new FSprite("pixel")).ToArray(), this, container, pos, size, filled); }
+        public DyeableRect(FContainer container, Vector2 pos, Vector2 size, bool filled = true) { Hook.Run(On.Menu.Remix.MixedUI.DyeableRect.ctor, () => sprites = MenuObject.Sprites(4), this, container, pos, size, filled); }
         public void GrafUpdate(float timeStacker) => Hook.Run(On.Menu.Remix.MixedUI.DyeableRect.GrafUpdate, () => { }, this, timeStacker);
     }
 
