@@ -62,7 +62,7 @@ namespace rgb
                 float flash = thing is GraphicsModule ? staticOptions.flashIntensity.Value / 100f : staticOptions.flashIntensity.Value / 100f / 2f; //Objects that are not graphics modules change at half the rate.
                 CycleColor(colorList, i, flash);
 
-                if (((FFacetElementNode)spriteArray[i]).element.name.ToLower().Contains("face"))
+                if (spriteArray[i].element.name.ToLower().Contains("face"))
                 {
                     spriteArray[i].color = new UnityEngine.Color(0.2f, 0.2f, 0.2f); //Faces are always dark grey.
                 }
