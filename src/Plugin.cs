@@ -202,82 +202,82 @@ namespace rgb
             On.Menu.CheckBox.ctor += delegate (On.Menu.CheckBox.orig_ctor orig, CheckBox self, Menu.Menu menu, MenuObject owner, CheckBox.IOwnCheckBox reportTo, Vector2 pos, float textWidth, string displayText, string IDString, bool textOnRight)
             {
                 orig.Invoke(self, menu, owner, reportTo, pos, textWidth, displayText, IDString, textOnRight);
-                menuRGBStuff.TryGetValue((self), out var r);
+                menuRGBStuff.TryGetValue(self, out var r);
                 self.roundedRect.sprites.SpriteAddColorInfo(r.spritesColors);
             };
             On.Menu.CheckBox.GrafUpdate += delegate (On.Menu.CheckBox.orig_GrafUpdate orig, CheckBox self, float timeStacker)
             {
                 orig.Invoke(self, timeStacker);
-                menuRGBStuff.TryGetValue((self), out var r);
+                menuRGBStuff.TryGetValue(self, out var r);
                 self.roundedRect.sprites.SpriteSetColors(r.spritesColors, staticOptions);
             };
             On.Menu.MultipleChoiceArray.ctor += delegate (On.Menu.MultipleChoiceArray.orig_ctor orig, MultipleChoiceArray self, Menu.Menu menu, MenuObject owner, MultipleChoiceArray.IOwnMultipleChoiceArray reportTo, Vector2 pos, string text, string IDString, float textWidth, float width, int buttonsCount, bool textInBoxes, bool splitText)
             {
                 orig.Invoke(self, menu, owner, reportTo, pos, text, IDString, textWidth, width, buttonsCount, textInBoxes, splitText);
-                menuRGBStuff.TryGetValue((self), out var r);
+                menuRGBStuff.TryGetValue(self, out var r);
                 self.lines.SpriteAddColorInfo(r.spritesColors);
             };
 
             On.Menu.MultipleChoiceArray.GrafUpdate += delegate (On.Menu.MultipleChoiceArray.orig_GrafUpdate orig, MultipleChoiceArray self, float timeStacker)
             {
                 orig.Invoke(self, timeStacker);
-                menuRGBStuff.TryGetValue((self), out var r);
+                menuRGBStuff.TryGetValue(self, out var r);
                 self.lines.SpriteSetColors(r.spritesColors, staticOptions);
             };
             On.Menu.SandboxSettingsInterface.ScoreController.ScoreDragger.ctor += delegate (On.Menu.SandboxSettingsInterface.ScoreController.ScoreDragger.orig_ctor orig, SandboxSettingsInterface.ScoreController.ScoreDragger self, Menu.Menu menu, MenuObject owner, Vector2 pos)
             {
                 orig.Invoke(self, menu, owner, pos);
-                menuRGBStuff.TryGetValue((self), out var r);
+                menuRGBStuff.TryGetValue(self, out var r);
                 self.roundedRect.sprites.SpriteAddColorInfo(r.spritesColors);
             };
             On.Menu.SandboxSettingsInterface.ScoreController.ScoreDragger.GrafUpdate += delegate (On.Menu.SandboxSettingsInterface.ScoreController.ScoreDragger.orig_GrafUpdate orig, SandboxSettingsInterface.ScoreController.ScoreDragger self, float timeStacker)
             {
                 orig.Invoke(self, timeStacker);
-                menuRGBStuff.TryGetValue((self), out var r);
+                menuRGBStuff.TryGetValue(self, out var r);
                 self.roundedRect.sprites.SpriteSetColors(r.spritesColors, staticOptions);
             };
             On.IconSymbol.ctor += delegate (On.IconSymbol.orig_ctor orig, IconSymbol self, IconSymbol.IconSymbolData iconData, FContainer container)
             {
                 orig.Invoke(self, iconData, container);
                 iconRGBStuff.Add(self, new RGBColors { });
-                iconRGBStuff.TryGetValue((self), out var r);
+                iconRGBStuff.TryGetValue(self, out var r);
                 new FSprite[] { self.symbolSprite }.SpriteAddColorInfo(r.spritesColors);
             };
             On.IconSymbol.Draw += delegate (On.IconSymbol.orig_Draw orig, IconSymbol self, float timeStacker, Vector2 drawPos)
             {
                 orig.Invoke(self, timeStacker, drawPos);
-                iconRGBStuff.TryGetValue((self), out var r);
+                iconRGBStuff.TryGetValue(self, out var r);
                 new FSprite[] { self.symbolSprite }.SpriteSetColors(r.spritesColors, staticOptions);
             };
             On.Menu.MenuLabel.ctor += delegate (On.Menu.MenuLabel.orig_ctor orig, MenuLabel self, Menu.Menu menu, MenuObject owner, string text, Vector2 pos, Vector2 size, bool bigText, FTextParams textParams)
             {
                 orig.Invoke(self, menu, owner, text, pos, size, bigText, textParams);
-                menuRGBStuff.TryGetValue((self), out var r);
+                menuRGBStuff.TryGetValue(self, out var r);
                 self.label.LabelAddColorsInfo(r.spritesColors);
             };
             On.Menu.MenuLabel.GrafUpdate += delegate (On.Menu.MenuLabel.orig_GrafUpdate orig, MenuLabel self, float timeStacker)
             {
                 orig.Invoke(self, timeStacker);
-                menuRGBStuff.TryGetValue((self), out var r);
+                menuRGBStuff.TryGetValue(self, out var r);
                 self.label.LabelSetColors(r.spritesColors, staticOptions);
             };
             On.Menu.Remix.MixedUI.DyeableRect.ctor += delegate (On.Menu.Remix.MixedUI.DyeableRect.orig_ctor orig, DyeableRect self, FContainer container, Vector2 pos, Vector2 size, bool filled)
             {
                 orig.Invoke(self, container, pos, size, filled);
-                remixDyeableRect.Add((self), new RGBColors { });
-                remixDyeableRect.TryGetValue((self), out var r);
+                remixDyeableRect.Add(self, new RGBColors { });
+                remixDyeableRect.TryGetValue(self, out var r);
                 self.sprites.SpriteAddColorInfo(r.spritesColors);
             };
             On.Menu.Remix.MixedUI.DyeableRect.GrafUpdate += delegate (On.Menu.Remix.MixedUI.DyeableRect.orig_GrafUpdate orig, DyeableRect self, float timeStacker)
             {
                 orig.Invoke(self, timeStacker);
-                remixDyeableRect.TryGetValue((self), out var r);
+                remixDyeableRect.TryGetValue(self, out var r);
                 self.sprites.SpriteSetColors(r.spritesColors, staticOptions);
             };
             On.Menu.Remix.MixedUI.OpLabel.ctor_float_float_string_bool += delegate (On.Menu.Remix.MixedUI.OpLabel.orig_ctor_float_float_string_bool orig, OpLabel self, float posX, float posY, string text, bool bigText)
             {
                 orig.Invoke(self, posX, posY, text, bigText);
-                remixMenuRGBStuff.TryGetValue((self), out var r);
+                remixMenuRGBStuff.TryGetValue(self, out var r);
                 if (r != null && self.label != null)
                 {
                     self.label.LabelAddColorsInfo(r.spritesColors);
@@ -286,7 +286,7 @@ namespace rgb
             On.Menu.Remix.MixedUI.OpLabel.ctor_Vector2_Vector2_string_FLabelAlignment_bool_FTextParams += delegate (On.Menu.Remix.MixedUI.OpLabel.orig_ctor_Vector2_Vector2_string_FLabelAlignment_bool_FTextParams orig, OpLabel self, Vector2 pos, Vector2 size, string text, FLabelAlignment alignment, bool bigtext, FTextParams textParams)
             {
                 orig.Invoke(self, pos, size, text, alignment, bigtext, textParams);
-                remixMenuRGBStuff.TryGetValue((self), out var r);
+                remixMenuRGBStuff.TryGetValue(self, out var r);
                 if (r != null && self.label != null)
                 {
                     self.label.LabelAddColorsInfo(r.spritesColors);
@@ -295,7 +295,7 @@ namespace rgb
             On.Menu.Remix.MixedUI.OpLabel.GrafUpdate += delegate (On.Menu.Remix.MixedUI.OpLabel.orig_GrafUpdate orig, OpLabel self, float timeStacker)
             {
                 orig.Invoke(self, timeStacker);
-                remixMenuRGBStuff.TryGetValue((self), out var r);
+                remixMenuRGBStuff.TryGetValue(self, out var r);
                 if (r != null && self.label != null)
                 {
                     self.label.LabelSetColors(r.spritesColors, staticOptions);
